@@ -5,7 +5,7 @@ namespace MVs2
 {
     /// <summary>
     /// Declarations of the user32 clipboard and device-context calls; the handles are passed as
-    /// 32-bit unsigned values.
+    /// pointer-sized values.
     /// </summary>
     internal static class NativeMethods
     {
@@ -16,13 +16,13 @@ namespace MVs2
         internal static extern IntPtr GetDC(IntPtr hwnd);
 
         [DllImport("user32.dll")]
-        internal static extern bool OpenClipboard(uint hwnd);
+        internal static extern bool OpenClipboard(IntPtr hwnd);
 
         [DllImport("user32.dll")]
         internal static extern bool EmptyClipboard();
 
         [DllImport("user32.dll")]
-        internal static extern uint SetClipboardData(uint uFormat, uint hHandle);
+        internal static extern IntPtr SetClipboardData(uint uFormat, IntPtr hHandle);
 
         [DllImport("user32.dll")]
         internal static extern bool CloseClipboard();
