@@ -218,13 +218,13 @@ namespace MVs2
             }
 
             ///////////////////////////////////
-            // write all MVSinlePlotCalc informations
-            foreach (MVSinglePlot mvSinglePlotCalc in mvSinglePlotList)
+            // write all MVSinglePlot informations
+            foreach (MVSinglePlot mvSinglePlotItem in mvSinglePlotList)
             {
                 binWriter.Write((Int32)MVFileFid.FID_MVSINGLEPLOT);
 
                 // write MVSinglePlot
-                MVSinglePlot.writeMVSinglePlot(binWriter, mvSinglePlotCalc);
+                MVSinglePlot.writeMVSinglePlot(binWriter, mvSinglePlotItem);
                 
             }
 
@@ -260,20 +260,20 @@ namespace MVs2
 
                 if (mcSclrFnd == null)
                 {
-                    // no favs found: add, if space available
+                    // no constant found: add, if space available
                     if (mcScalarList.Count < Const_MaxConstantsCount)
                     {
                         mcScalarList.Add(mcScalarItem);
                     }
                     else
                     {
-                        // dropped favs counter
+                        // dropped constants counter
                         tmpDroppedScalarsCounter++;
                     }
                 }
                 else
                 {
-                    // favs found: replace?
+                    // constant found: replace?
                     if (copyWhenNameEqual)
                     {
                         mcScalarItem.copyTo(mcSclrFnd);
@@ -298,7 +298,7 @@ namespace MVs2
                     }
                     else
                     {
-                        // dropped favs counter
+                        // dropped plots counter
                         tmpDroppedPlotsCounter++;
                     }
                 }
@@ -332,13 +332,13 @@ namespace MVs2
         {
             string pStr = string.Empty;
 
-            int tmpDroppedFavsCounter = droppedObjectsCounter[Const_ScalarsIndex];
+            int tmpDroppedScalarsCounter = droppedObjectsCounter[Const_ScalarsIndex];
             int tmpDroppedPlotsCounter = droppedObjectsCounter[Const_PlotsIndex];
 
-            if (tmpDroppedFavsCounter > 0)
+            if (tmpDroppedScalarsCounter > 0)
             {
                 pStr += "Die maximale Anzahl von [" + Const_MaxConstantsCount.ToString()
-                    + "] Konstanten wurde erreicht! Es wurden [" + tmpDroppedFavsCounter.ToString()
+                    + "] Konstanten wurde erreicht! Es wurden [" + tmpDroppedScalarsCounter.ToString()
                     + "] Konstanten nicht übernommen.\r\n\n";
             }
 
