@@ -127,8 +127,7 @@ namespace MVs2
                     //////////////////////////////
                     // read plot names
                     case MVFileFid.MVPLOTNAMES:
-                        string tempPlotName = binReader.ReadString();
-                        mvPlotNamesList.Add(tempPlotName);
+                        mvPlotNamesList.Add(binReader.ReadString());
                         break;
 
                     //////////////////////////////

@@ -249,7 +249,6 @@ namespace MVs2
         {
             int tmpDroppedPlotsCounter = droppedObjectsCounter[Const_PlotsIndex];
             int tmpDroppedScalarsCounter = droppedObjectsCounter[Const_ScalarsIndex];
-            Boolean copyWhenNameEqual = replaceWhenEqualName;
 
             //////////////////////
             // scalar constants
@@ -274,7 +273,7 @@ namespace MVs2
                 else
                 {
                     // constant found: replace?
-                    if (copyWhenNameEqual)
+                    if (replaceWhenEqualName)
                     {
                         mcScalarItem.copyTo(mcSclrFnd);
                     }
@@ -305,7 +304,7 @@ namespace MVs2
                 else
                 {
                     // plot found: replace?
-                    if (copyWhenNameEqual)
+                    if (replaceWhenEqualName)
                     {
                         // The replacing plot is appended at the end, so the position of the plot
                         // it replaces is lost.
