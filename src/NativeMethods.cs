@@ -28,9 +28,9 @@ namespace MVs2
         internal static extern bool CloseClipboard();
 
         /// <summary>
-        /// True only below 2147483647, so a handle in the upper half of the 32-bit range is
+        /// True only below int.MaxValue, so a handle in the upper half of the 32-bit range is
         /// rejected.
         /// </summary>
-        public static bool isCompatible32BitClipboardHandle(uint hwnd) { return hwnd < 2147483647; }
+        public static bool isCompatible32BitClipboardHandle(uint hwnd) { return hwnd < int.MaxValue; }
     }
 }
