@@ -81,7 +81,7 @@ public class MVModelTests
         file.mvSinglePlotList.Add(Plot("p1", "Red"));
         file.mvComment.lines.Add("new");
 
-        Assert.True(Open(mvModel, file, new int[2]));
+        Assert.True(Open(mvModel, file, new int[MVModel.Const_DroppedObjectsArraySize]));
         Assert.Same(held, Assert.Single(mvModel.mcScalarList));
         Assert.Equal(7.0, held.value);
         Assert.Equal(new[] { "p2", "p1" }, mvModel.mvSinglePlotList.ConvertAll(x => x.name));
@@ -136,7 +136,7 @@ public class MVModelTests
     public void Open_UnknownFieldId_ReturnsFalse(params int[] ids)
     {
         MemoryStream ms = Save(w => { foreach (int id in ids) { w.Write(id); } });
-        Assert.False(new MVModel().readFromFile(new BinaryReader(ms), new int[2]));
+        Assert.False(new MVModel().readFromFile(new BinaryReader(ms), new int[MVModel.Const_DroppedObjectsArraySize]));
     }
 
     [Fact]
@@ -156,7 +156,7 @@ public class MVModelTests
             other.mvSinglePlotList.Add(Plot("p1", "Red"));
             other.mvComment.lines.Add("theirs");
 
-            int[] dropped = new int[2];
+            int[] dropped = new int[MVModel.Const_DroppedObjectsArraySize];
             mvModel.AddAndMerge(other, dropped, replace);
 
             Assert.Equal(new[] { "a", "b" }, mvModel.mcScalarList.ConvertAll(x => x.name));
@@ -173,7 +173,7 @@ public class MVModelTests
     public void AddAndMerge_PastTheCaps_CountsDroppedEntries()
     {
         MVModel mvModel = Full();
-        int[] dropped = new int[2];
+        int[] dropped = new int[MVModel.Const_DroppedObjectsArraySize];
         mvModel.AddAndMerge(Extra(), dropped);
         Assert.Equal(new[] { 2, 1 }, dropped);
         Assert.Equal(5.0, mvModel.mcScalarList[0].value);

@@ -82,13 +82,18 @@ public class MVPartsTests
         Assert.False(read.differsFrom(cs));
 
         read = new MVCoordSys { labely = "kept" };
-        Assert.True(read.readFromFile(Reader(w => { w.Write(3); w.Write(77.0); w.Write(17); w.Write(true); w.Write(999); })));
+        Assert.True(read.readFromFile(Reader(w =>
+        {
+            w.Write((int)MVCoordSys.mvCSFid.FID_XMAX); w.Write(77.0);
+            w.Write((int)MVCoordSys.mvCSFid.FID_YSTYLE_DB); w.Write(true);
+            w.Write((int)MVCoordSys.mvCSFid.FID_END);
+        })));
         Assert.Equal(77.0, read.xmax);
         Assert.True(read.yStyle_dB);
         Assert.Equal("kept", read.labely);
         Assert.Equal(-20.0, read.xmin);
 
-        Assert.False(new MVCoordSys().readFromFile(Reader(w => { w.Write(16); w.Write(1.0); w.Write(999); })));
+        Assert.False(new MVCoordSys().readFromFile(Reader(w => { w.Write(16); w.Write(1.0); w.Write((int)MVCoordSys.mvCSFid.FID_END); })));
     }
 
     [Fact]
